@@ -4,10 +4,7 @@ using System.Data.Entity;
 using System.Data.EntityClient;
 using System.Data.SqlClient;
 using System.Data.Objects;
-using Adapdev.IO;
 using Adapdev.Text;
-using Adapdev.Utils;
-using Adapdev.Data.Schema;
 
 namespace EFDataProvider.Service
 {

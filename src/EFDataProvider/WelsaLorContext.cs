@@ -32,8 +32,7 @@ namespace EFDataProvider
             if (login.ShowDialog() == DialogResult.OK)
             {
                 //connection string builder
-                var sqlBuilder = new SqlConnectionStringBuilder();
-                sqlBuilder.DataSource = "tcp:printdb.example,1433";
+                var sqlBuilder = new SqlConnectionStringBuilder(DbConstants.ConnectionString);
                 sqlBuilder.Encrypt = true;
                 sqlBuilder.InitialCatalog = "WelsaLor";
                 sqlBuilder.InitialCatalog = "WelsaLor";

@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using EFDataProvider;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Jalvovan.Print.Data.Tests
+{
+    /// <summary>
+    /// Logs in once for the database tests, as the program does: the first context opens the Login dialog.
+    /// The login is kept per process, so the dialog is cancelled once before the login that succeeds.
+    /// </summary>
+    public class LoginFixture
+    {
+        public const string User = "printer", Password = "Label#2026";
+        public readonly Exception Cancelled;
+
+        public LoginFixture()
+        {
+            Answer(false);
+            Cancelled = Record.Exception(() => new WelsaLorContext());
+            Answer(true);
+            new WelsaLorContext().Dispose();
+        }
+
+        /// <summary>
+        /// Answers the next Login dialog: fills in the stand-in's login and clicks OK, or clicks Cancel.
+        /// </summary>
+        public static void Answer(bool ok)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var login = Application.OpenForms.OfType<Login>().FirstOrDefault();
+                if (login == null)
+                    return;
+                timer.Stop();
+                login.userName.Text = User;
+                login.password.Text = Password;
+                (ok ? login.AcceptButton : login.CancelButton).PerformClick();
+            };
+            timer.Start();
+        }
+    }
+
+    [CollectionDefinition("Database")]
+    public class DatabaseCollection : ICollectionFixture<LoginFixture>
+    {
+    }
+}
