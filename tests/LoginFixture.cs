@@ -28,7 +28,7 @@ namespace Jalvovan.Print.Data.Tests
         /// <summary>
         /// Answers the next Login dialog: fills in the stand-in's login and clicks OK, or clicks Cancel.
         /// </summary>
-        public static void Answer(bool ok)
+        public static Timer Answer(bool ok)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -42,6 +42,37 @@ namespace Jalvovan.Print.Data.Tests
                 (ok ? login.AcceptButton : login.CancelButton).PerformClick();
             };
             timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Saves a brand and gives its id (the newest).
+        /// </summary>
+        public static int NewBrand(string name)
+        {
+            var dao = new BrandDAO();
+            dao.Save(new BrandEntity { BrandName = name });
+            return dao.SelectAll().Max(b => b.BrandID);
+        }
+
+        public static int NewColumnType(string name)
+        {
+            var dao = new ColumnTypeDAO();
+            dao.Save(new ColumnTypeEntity { ColumnType = name, MinContentWidth = 1, MaxContentWidth = 9, ContentEffect = "None" });
+            return dao.SelectAll().Max(c => c.ColumnTypeID);
+        }
+
+        /// <summary>
+        /// No DAO writes section effects: they are added through the context.
+        /// </summary>
+        public static int NewSectionEffect(string effect)
+        {
+            using (var db = new WelsaLorContext())
+            {
+                var added = db.SectionEffects.Add(new SectionEffect { Effect = effect });
+                db.SaveChanges();
+                return added.Id;
+            }
         }
     }
 
