@@ -61,24 +61,20 @@ namespace SqlServer
             else if (type == 0x0E)
                 Transaction(tokens, reader.ReadUInt16());
             else
-                tokens.Done(0x20, 0, 0);
+                throw new NotSupportedException(string.Format("request type 0x{0:X2}", type));
             return tokens.ToArray();
         }
 
         private void Transaction(Tokens tokens, ushort request)
         {
-            var descriptor = BitConverter.GetBytes(transaction).Prepend((byte)8).ToArray();
             if (request == 5)
-            {
-                new SqliteCommand("BEGIN", connection).ExecuteNonQuery();
-                descriptor = BitConverter.GetBytes(++transaction).Prepend((byte)8).ToArray();
+                transaction++;
+            var descriptor = BitConverter.GetBytes(transaction).Prepend((byte)8).ToArray();
+            new SqliteCommand(request == 5 ? "BEGIN" : request == 7 ? "COMMIT" : "ROLLBACK", connection).ExecuteNonQuery();
+            if (request == 5)
                 tokens.EnvChange(8, descriptor, new byte[] { 0 });
-            }
             else
-            {
-                new SqliteCommand(request == 7 ? "COMMIT" : "ROLLBACK", connection).ExecuteNonQuery();
                 tokens.EnvChange((byte)(request == 7 ? 9 : 10), new byte[] { 0 }, descriptor);
-            }
             tokens.Done(0, 0, 0);
         }
 
@@ -139,10 +135,10 @@ namespace SqlServer
                         reader.GetValues(row);
                         rows.Add(row);
                     }
-                    string verb = statements[i].TrimStart().Substring(0, 6).ToUpperInvariant();
+                    string verb = statements[i].TrimStart().ToUpperInvariant();
                     if (reader.FieldCount == 0)
                     {
-                        tokens.Done((ushort)(more | 0x10), (ushort)(verb == "INSERT" ? 0xC3 : verb == "DELETE" ? 0xC4 : 0xC5), reader.RecordsAffected);
+                        tokens.Done((ushort)(more | 0x10), (ushort)(verb.StartsWith("INSERT") ? 0xC3 : verb.StartsWith("DELETE") ? 0xC4 : 0xC5), reader.RecordsAffected);
                         continue;
                     }
                     var names = Enumerable.Range(0, reader.FieldCount).Select(reader.GetName).ToArray();

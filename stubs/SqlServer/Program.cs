@@ -92,8 +92,9 @@ namespace SqlServer
                         Send(0x04, batch.Run(request.Type, request.Data));
                 }
             }
-            catch (Exception e) when (e is IOException || e is EndOfStreamException || e is SocketException)
+            catch (Exception e)
             {
+                Console.WriteLine("Connection closed: " + e.Message);
             }
         }
 
