@@ -135,9 +135,9 @@ namespace SqlServer
                         reader.GetValues(row);
                         rows.Add(row);
                     }
-                    string verb = statements[i].TrimStart().ToUpperInvariant();
                     if (reader.FieldCount == 0)
                     {
+                        string verb = statements[i].TrimStart().ToUpperInvariant();
                         tokens.Done((ushort)(more | 0x10), (ushort)(verb.StartsWith("INSERT") ? 0xC3 : verb.StartsWith("DELETE") ? 0xC4 : 0xC5), reader.RecordsAffected);
                         continue;
                     }
@@ -161,14 +161,7 @@ namespace SqlServer
         /// </summary>
         private static byte TypeOf(SqliteDataReader reader, int column, List<object[]> rows, string sql)
         {
-            string declared = "";
-            try
-            {
-                declared = reader.GetDataTypeName(column).ToUpperInvariant();
-            }
-            catch (InvalidOperationException)
-            {
-            }
+            string declared = reader.GetDataTypeName(column).ToUpperInvariant();
             if (declared.Contains("BIT") || Regex.IsMatch(sql, @"AS bit\)[^,]*?\bAS \[" + Regex.Escape(reader.GetName(column)) + @"\]", Ignore))
                 return Tokens.Bit;
             if (declared.Contains("CHAR") || rows.Any(r => r[column] is string))
