@@ -10,25 +10,28 @@ namespace Jalvovan.Print.Data.Tests
 {
     /// <summary>
     /// Logs in once for the database tests, as the program does: the first context opens the Login dialog.
-    /// The login is kept per process, so the dialog is cancelled once before the login that succeeds.
+    /// The login is kept per process once it succeeds, so the dialog is cancelled, then answered with a mistyped
+    /// password, before the login that succeeds.
     /// </summary>
     public class LoginFixture
     {
         public const string User = "printer", Password = "Label#2026";
-        public readonly Exception Cancelled;
+        public readonly Exception Cancelled, Mistyped;
 
         public LoginFixture()
         {
             Answer(false);
             Cancelled = Record.Exception(() => new WelsaLorContext());
+            Answer(true, "mistyped");
+            Mistyped = Record.Exception(() => new WelsaLorContext());
             Answer(true);
             new WelsaLorContext().Dispose();
         }
 
         /// <summary>
-        /// Answers the next Login dialog: fills in the stand-in's login and clicks OK, or clicks Cancel.
+        /// Answers the next Login dialog: fills in the stand-in's login (or another password) and clicks OK, or clicks Cancel.
         /// </summary>
-        public static Timer Answer(bool ok)
+        public static Timer Answer(bool ok, string password = Password)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -38,7 +41,7 @@ namespace Jalvovan.Print.Data.Tests
                     return;
                 timer.Stop();
                 login.userName.Text = User;
-                login.password.Text = Password;
+                login.password.Text = password;
                 (ok ? login.AcceptButton : login.CancelButton).PerformClick();
             };
             timer.Start();

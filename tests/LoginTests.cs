@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using EFDataProvider;
 using EFDataProvider.Service;
 using Xunit;
@@ -15,9 +16,10 @@ namespace Jalvovan.Print.Data.Tests
         }
 
         [Fact]
-        public void CancelThrowsAndOkLogsInOnce()
+        public void CancelAndMistypedPasswordThrowAndOkLogsInOnce()
         {
             Assert.Equal("Cannot login. No username or password.", fixture.Cancelled.Message);
+            Assert.Equal(18456, Assert.IsType<SqlException>(fixture.Mistyped).Number);  // Login failed
             Assert.Equal(LoginFixture.User, DbConstants.Username);
             var timer = LoginFixture.Answer(false);  // cancels the dialog if it is asked again
             new WelsaLorContext().Dispose();

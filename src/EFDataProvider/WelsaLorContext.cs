@@ -42,6 +42,8 @@ namespace EFDataProvider
                 sqlBuilder.Password = login.password.Text;
                 sqlBuilder.TrustServerCertificate = false;
                 sqlBuilder.ConnectTimeout = 30;
+                using (var connection = new SqlConnection(sqlBuilder.ToString()))
+                    connection.Open();
 
 
                 var newConnector = new EntityConnectionStringBuilder();
