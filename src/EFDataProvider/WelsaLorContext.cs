@@ -1,7 +1,4 @@
 using Jalvovan.Print.Data;
-using System;
-using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
 using System.Data.EntityClient;
 using System.Data.SqlClient;
 using System.Windows.Forms;
@@ -34,7 +31,6 @@ namespace EFDataProvider
                 //connection string builder
                 var sqlBuilder = new SqlConnectionStringBuilder(DbConstants.ConnectionString);
                 sqlBuilder.Encrypt = true;
-                sqlBuilder.InitialCatalog = "WelsaLor";
                 sqlBuilder.InitialCatalog = "WelsaLor";
                 sqlBuilder.MultipleActiveResultSets = true;
                 sqlBuilder.UserID = login.userName.Text;
