@@ -156,7 +156,7 @@ namespace Jalvovan.Print.Data
                         row.Owner);
                 }
 
-                return new DataSet("WelsaLor")
+                return new DataSet(DbConstants.DATABASE_NAME)
                 {
                     Tables = { dataTable }                    
                 };

@@ -31,7 +31,7 @@ namespace EFDataProvider
                 //connection string builder
                 var sqlBuilder = new SqlConnectionStringBuilder(DbConstants.ConnectionString);
                 sqlBuilder.Encrypt = true;
-                sqlBuilder.InitialCatalog = "WelsaLor";
+                sqlBuilder.InitialCatalog = DbConstants.DATABASE_NAME;
                 sqlBuilder.MultipleActiveResultSets = true;
                 sqlBuilder.UserID = login.userName.Text;
                 DbConstants.Username = login.userName.Text;

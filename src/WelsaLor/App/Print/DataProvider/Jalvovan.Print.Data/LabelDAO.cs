@@ -126,7 +126,7 @@ namespace Jalvovan.Print.Data
                         , label.Height
                     });
                 }
-                DataSet dsResults = new DataSet("WelsaLor");
+                DataSet dsResults = new DataSet(DbConstants.DATABASE_NAME);
                 dsResults.Tables.Add(table);
                 return dsResults;
             }

@@ -107,7 +107,7 @@ namespace Jalvovan.Print.Data
 					,section.SectionEffectID
 				});
 			}
-			DataSet dsResults = new DataSet("WelsaLor");
+			DataSet dsResults = new DataSet(DbConstants.DATABASE_NAME);
 			dsResults.Tables.Add(table);
 			return dsResults;
 
