@@ -31,8 +31,8 @@ namespace Jalvovan.Print.Data
                     if (IsDeployingLordaLinChanges)
                         return ConfigurationManager.AppSettings["sqlConnectionString"];
                     if (IntPtr.Size == 4)
-                        return string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source={0}; User ID=; Password=;", key.GetValue(SYSTEM_DB).ToString().Replace(@"\", @"\"));
-                    return string.Format("Provider=Microsoft.ACE.OLEDB.12.0; Data Source={0}; User ID=; Password=;", key.GetValue(SYSTEM_DB).ToString().Replace(@"\", @"\"));
+                        return string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source={0}; User ID=; Password=;", key.GetValue(SYSTEM_DB).ToString());
+                    return string.Format("Provider=Microsoft.ACE.OLEDB.12.0; Data Source={0}; User ID=; Password=;", key.GetValue(SYSTEM_DB).ToString());
                 }
                 if (IsDeployingLordaLinChanges)
                     return ConfigurationManager.AppSettings["sqlConnectionString"];
