@@ -81,7 +81,7 @@ namespace Jalvovan.Print.Data
         }
         #endregion
 
-        #region "Get Label"
+        #region "Get Label Section"
         private LabelSection GetLabelSectionById(WelsaLorContext db, int id)
         {
             return db.LabelSections.Where(o => o.Id == id).FirstOrDefault();
